@@ -66,6 +66,8 @@ public static class Program
         string argument = words.Length == 2 ? words[1] : "";
         switch (command)
         {
+            case "":
+                return true;
             case "quit":
                 return false;
             case "show":
