@@ -73,7 +73,7 @@ public class GameTests : IDisposable
     public void LaterStartRaisesOnLoadFirstThenRestoresValuesAndDecorations()
     {
         float goldAtOnLoad = -1;
-        IdleEngine._Load onLoad = () => goldAtOnLoad = PlayerPrefs.GetFloat("Brains");
+        IdleEngine._Load onLoad = () => goldAtOnLoad = GameObject.Find("TapButton").GetComponent<TapButton>().Gold;
         IdleEngine.OnLoad += onLoad;
         GameScene game;
         try
@@ -86,7 +86,7 @@ public class GameTests : IDisposable
         finally { IdleEngine.OnLoad -= onLoad; }
         IdleEngine idle = game.Idle;
 
-        Assert.Equal(250f, goldAtOnLoad);
+        Assert.Equal(0f, goldAtOnLoad);
         Assert.Equal(250f, game.Tap.Gold);
         Assert.Equal(42f, idle.HellSlider.value);
         Assert.Equal(120f, Item<ItemManager>(idle.HarvestUpgrade, 1).cost);
