@@ -610,7 +610,7 @@ public class IdleEngine : MonoBehaviour
                 DevlishLeftHand.SetActive(true);
             for (int i = 0; i < ZombieUpgrade[1].GetComponent<UpgradeTap>().count; i++)
             {
-                DevlishLeftHand.GetComponent<TrailRenderer>().time = 0.25f + (ZombieUpgrade[1].GetComponent<UpgradeTap>().count / 250); 
+                DevlishLeftHand.GetComponent<TrailRenderer>().time = 0.25f + (ZombieUpgrade[1].GetComponent<UpgradeTap>().count / 250f); 
             }
         }
         if (ZombieUpgrade[2].GetComponent<UpgradeTap>().count > 0)
@@ -619,7 +619,7 @@ public class IdleEngine : MonoBehaviour
                 DevineRightHand.SetActive(true);
             for (int i = 0; i < ZombieUpgrade[2].GetComponent<UpgradeTap>().count; i++)
             {
-                DevineRightHand.GetComponent<TrailRenderer>().time = 0.25f + (ZombieUpgrade[2].GetComponent<UpgradeTap>().count / 250);
+                DevineRightHand.GetComponent<TrailRenderer>().time = 0.25f + (ZombieUpgrade[2].GetComponent<UpgradeTap>().count / 250f);
             }
 
         }

@@ -102,7 +102,7 @@ public class GameTests : IDisposable
         Assert.Equal(36, Engine.Objects.Count(o => o.name == "Prefabs/YellowTreeTrunkLight(Clone)"));
         Assert.Equal(1, Engine.Objects.Count(o => o.name == "Prefabs/RedTreeTrunkLight(Clone)"));
         Assert.Equal(1.2f, idle.TreeBase.transform.localScale.x, 4);
-        Assert.Equal(0.25f, idle.DevlishLeftHand.GetComponent<TrailRenderer>().time);
+        Assert.Equal(0.262f, idle.DevlishLeftHand.GetComponent<TrailRenderer>().time, 4);
         GameObject[] on = { idle.TreeBase, idle.DevlishLeftHand, idle.Fence[0], idle.HellPortal, idle.CrawlingBrain[1], idle.ZArcReactor,
             idle.Pumkin, idle.Fireflies, idle.TwinZombie[2], idle.ZombieCrown, idle.RightFootGlow, idle.HunterStick };
         GameObject[] off = { idle.ZombieLamp[0], idle.Fence[1], idle.CrawlingBrain[2], idle.DevineRightHand, idle.LeftFootGlow };
