@@ -311,21 +311,21 @@ public class IdleEngine : MonoBehaviour
                 {
                     // The prefab is loaded and "TreeTrunk" is looked up once per light, so load
                     // time grows with this upgrade's level.
-                    GameObject _score = Instantiate(Resources.Load<GameObject>("Prefabs/YellowTreeTrunkLight"), GameObject.Find("TreeTrunk").transform, true);
+                    GameObject _light = Instantiate(Resources.Load<GameObject>("Prefabs/YellowTreeTrunkLight"), GameObject.Find("TreeTrunk").transform, true);
                     // The 1.5 factor also scales the height, so this ring sits at 0.05 * 1.5 =
                     // 0.075. For example, i = 9 gives the point (0, 0.075, 1.5), a quarter turn
                     // around the trunk.
-                    _score.transform.localPosition = new Vector3(Mathf.Cos(i * Mathf.PI * 2 / 36), .05f, Mathf.Sin(i * Mathf.PI * 2 / 36)) * 1.5f;
+                    _light.transform.localPosition = new Vector3(Mathf.Cos(i * Mathf.PI * 2 / 36), .05f, Mathf.Sin(i * Mathf.PI * 2 / 36)) * 1.5f;
                 }
                 else if (i >= 36 && i < 73)
                 {
-                    GameObject _score = Instantiate(Resources.Load<GameObject>("Prefabs/RedTreeTrunkLight"), GameObject.Find("TreeTrunk").transform, true);
-                    _score.transform.localPosition = new Vector3(Mathf.Cos(i * Mathf.PI * 2 / 36), .1f, Mathf.Sin(i * Mathf.PI * 2 / 36)) * 2;
+                    GameObject _light = Instantiate(Resources.Load<GameObject>("Prefabs/RedTreeTrunkLight"), GameObject.Find("TreeTrunk").transform, true);
+                    _light.transform.localPosition = new Vector3(Mathf.Cos(i * Mathf.PI * 2 / 36), .1f, Mathf.Sin(i * Mathf.PI * 2 / 36)) * 2;
                 }
                 else if (i >= 73 && i < 109)
                 {
-                    GameObject _score = Instantiate(Resources.Load<GameObject>("Prefabs/BlueTreeTrunkLight"), GameObject.Find("TreeTrunk").transform, true);
-                    _score.transform.localPosition = new Vector3(Mathf.Cos(i * Mathf.PI * 2 / 36), .15f, Mathf.Sin(i * Mathf.PI * 2 / 36)) * 2.5f;
+                    GameObject _light = Instantiate(Resources.Load<GameObject>("Prefabs/BlueTreeTrunkLight"), GameObject.Find("TreeTrunk").transform, true);
+                    _light.transform.localPosition = new Vector3(Mathf.Cos(i * Mathf.PI * 2 / 36), .15f, Mathf.Sin(i * Mathf.PI * 2 / 36)) * 2.5f;
                 }
             }
         }
