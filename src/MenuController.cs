@@ -206,8 +206,8 @@ public class MenuController : MonoBehaviour
             _tapButton.GoldPerTap = 0.1f;
             _tapButton.OriginalTapPower = 0.1f;
             _idleEngine.MaxIdleTime = 3600;
-            _tapButton.goldDisplay.text = string.Empty + CurrencyConvertor.Instance.GetCurrencyIntoString(0f, false, false, true);
-            _tapButton.goldPerTapDisplay.text = string.Empty + CurrencyConvertor.Instance.GetCurrencyIntoString(0f, false, true,false);
+            _tapButton.goldDisplay.text = CurrencyConvertor.Instance.GetCurrencyIntoString(0f, false, false, true);
+            _tapButton.goldPerTapDisplay.text = CurrencyConvertor.Instance.GetCurrencyIntoString(0f, false, true,false);
 
 
 
@@ -215,7 +215,7 @@ public class MenuController : MonoBehaviour
             // Gain is upgrade levels / 1000, so 250 levels add 0.25 and a saved 1.1 becomes 1.35.
             // UpgradesCount is only summed in ShowRessurectionPanel and zeroed on hide, so that
             // panel must be open for the gain to count.
-            float Multiplier = (float)UpgradesCount/1000f;
+            float Multiplier = UpgradesCount/1000f;
             float savedMultiplier = 1f;
             if (save.isSaved("FinalRessurectionMultiplier"))
             {
@@ -269,8 +269,8 @@ public class MenuController : MonoBehaviour
         }
             // The gain is shown as a percentage: 250 levels give "25.00 %" and, with a saved 1.1,
             // a total of "1.3500".
-            RessurectionValue.text = ((float)UpgradesCount / 1000f * 100f).ToString("F2") + " %" ;
-            TotalRessurectionValue.text =  "Accumulative ressurection multiplier: " + (savedMultiplier + (float)UpgradesCount/1000f).ToString("F4");
+            RessurectionValue.text = (UpgradesCount / 1000f * 100f).ToString("F2") + " %" ;
+            TotalRessurectionValue.text =  "Accumulative ressurection multiplier: " + (savedMultiplier + UpgradesCount/1000f).ToString("F4");
     }
 
     /// <summary>
